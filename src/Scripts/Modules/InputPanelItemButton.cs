@@ -1,0 +1,33 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class InputPanelItemButton : MonoBehaviour {
+	[SerializeField] public GameObject _sprites;
+	private Sprite[] sprites;
+	private int no;
+
+	private SpriteRenderer sr;
+	private int idx;
+	
+	public virtual void Init (int _no) {
+		no = _no;
+		sprites = ((ButtonSprites)_sprites.GetComponent(typeof(ButtonSprites))).sprites;
+		sr = GetComponent(typeof(SpriteRenderer)) as SpriteRenderer;
+	}
+
+	public virtual void SetPanelIndex (int _idx) {
+		if(sprites != null){
+			idx = _idx;
+			sr.sprite = sprites[idx];
+		}
+	}
+
+	public virtual int GetSelectedIndex() {
+		return idx;
+	}
+	
+	public virtual void OnMouseUp () {
+		transform.parent.SendMessage("ButtonTapped", no);
+	}
+} 

@@ -1,0 +1,9 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+class ButtonTsumamiData {
+	public GameObject button;
+	[HideInInspector]
+	public InputPanelTsumamiButton scr;
+}
