@@ -21,7 +21,7 @@ namespace UnityEngine {
 				g.transform.parent = null;
 				Engine.objects.Remove(g);
 				foreach (var c in g.components) c.destroyed = true;
-			} else if (o is Component c) c.gameObject.components.Remove(c);
+			}
 			o.destroyed = true;
 		}
 
