@@ -36,6 +36,7 @@ namespace UnityEngine {
 	public static class PlayerPrefs {
 		const string file = "PlayerPrefs.txt";
 		static Dictionary<string, string> prefs;
+		static bool changed;
 
 		static Dictionary<string, string> Prefs {
 			get { return prefs ??= File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('\t')).ToDictionary(p => p[0], p => p[1]) : new Dictionary<string, string>(); }
@@ -47,12 +48,18 @@ namespace UnityEngine {
 
 		public static void SetString (string key, string value) {
 			Prefs[key] = value;
-			File.WriteAllLines(file, Prefs.Select(p => p.Key + "\t" + p.Value));
+			changed = true;
 		}
 
 		public static void DeleteAll () {
 			Prefs.Clear();
-			File.Delete(file);
+			changed = true;
+		}
+
+		// Writes the file once for all that changed; Engine.Advance calls it at the end of each frame.
+		public static void Save () {
+			if (changed) File.WriteAllLines(file, Prefs.Select(p => p.Key + "\t" + p.Value));
+			changed = false;
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace UnityEngine {
 		internal static List<MonoBehaviour> starting = new List<MonoBehaviour>();
 		static List<(IEnumerator routine, float at)> waiting = new List<(IEnumerator, float)>();
 
-		// One frame: Start where it is due, then time passes, Update runs and the coroutines that are due go on.
+		// One frame: Start where it is due, then time passes, Update runs, the coroutines that are due go on and PlayerPrefs are written.
 		public static void Advance (float seconds) {
 			foreach (var b in starting.ToArray()) {
 				if (!b || !b.gameObject.activeInHierarchy) continue;
@@ -30,6 +30,7 @@ namespace UnityEngine {
 				waiting.Remove(w);
 				Resume(w.routine);
 			}
+			PlayerPrefs.Save();
 		}
 
 		// Forgets every object, coroutine and the time, as a new start of the program would.
