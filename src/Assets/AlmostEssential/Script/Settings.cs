@@ -28,7 +28,7 @@ public class Settings : MonoBehaviour
 	[NonSerialized] public static int bombNum;
 
 
-	new public void Awake() {
+	public void Awake() {
 		if (instance == null) {
 			instance = gameObject;
 			DontDestroyOnLoad(gameObject);
