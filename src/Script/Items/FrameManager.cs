@@ -12,28 +12,26 @@ public class FrameManager : MonoBehaviour
 
 	// Start
 	public void Start() {
-		string row = null;
-		row = PlayerPrefs.GetString("CurrentFrame", "N");
-		Debug.Log("START VIEW : " + row);
+		string currentFrame = PlayerPrefs.GetString("CurrentFrame", "N");
+		Debug.Log("START VIEW : " + currentFrame);
 
 
 		_frames = new GameObject[transform.childCount];
 
-		int i = 0;
-		for (; i < transform.childCount; i++)
+		for (int i = 0; i < transform.childCount; i++)
 			_frames[i] = transform.GetChild(i).gameObject;
 
 		foreach (GameObject frame in _frames) {
 			Transform _frame = frame.transform;
-			for (i = 0; i < _frame.childCount; i++)
+			for (int i = 0; i < _frame.childCount; i++)
 				_frame.GetChild(i).gameObject.SetActive(false);
 		}
 
 		foreach (GameObject frame in _frames) {
 			Transform _frame = frame.transform;
-			for (i = 0; i < _frame.childCount; i++) {
+			for (int i = 0; i < _frame.childCount; i++) {
 				if (_frame.gameObject.name != "ed") _frame.GetChild(i).gameObject.AddComponent(typeof(SaveCurrentFrame));
-				if (_frame.GetChild(i).gameObject.name == row) _frame.GetChild(i).gameObject.SetActive(true);
+				if (_frame.GetChild(i).gameObject.name == currentFrame) _frame.GetChild(i).gameObject.SetActive(true);
 			}
 		}
 	}

@@ -6,8 +6,6 @@ public class InputPanelBombButton : MonoBehaviour {
 	private int no;
 
 	[SerializeField] private GameObject sr;
-
-	private int idx;
 	
 	public virtual void Init (int _no) {
 		no = _no;

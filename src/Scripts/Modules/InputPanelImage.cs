@@ -79,8 +79,7 @@ public class InputPanelImage : MonoBehaviour {
 	}
 	
 	public virtual void ButtonTapped (string info) {
-		string[] r;
-		r = info.Split(',');
+		string[] r = info.Split(',');
 		int i = int.Parse(r[0]);
 		string dir = r[1];
 		if(isCleared == 0){

@@ -79,7 +79,7 @@ public class InputPanelNum : MonoBehaviour {
 			}else{
 				if(idx < _text.Length) {
 					PlaySound(soundSwitch);
-					_text[idx].text = v + String.Empty;
+					_text[idx].text = v;
 					idx++;
 				}
 			}
@@ -97,12 +97,11 @@ public class InputPanelNum : MonoBehaviour {
 	}
 	
 	public virtual bool CheckAnswer () {
-		bool result = true;
 		string v = String.Empty;
 		for(int i=0; i<_text.Length; i++){
 			v += _text[i].text;
 		}
-		return (v==ans) ? true : false;
+		return v==ans;
 	}
 
 	public virtual void Clear () {

@@ -85,8 +85,7 @@ public class InputPanelSeq : MonoBehaviour {
 	
 	public virtual bool CheckAnswer () {
 		bool result = true;
-		int[] ans_b;
-		ans_b = ansBuffer.ToBuiltin(typeof(int)) as int[];
+		int[] ans_b = ansBuffer.ToBuiltin(typeof(int)) as int[];
 
 		if(ans.Length == ans_b.Length){
 			for(int i=0; i<ans.Length; i++){

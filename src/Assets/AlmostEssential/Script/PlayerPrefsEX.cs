@@ -13,5 +13,5 @@ public class PlayerPrefsEX : MonoBehaviour
 	}
 	
 	public static int ToInt(bool v){ return v ? 1 : 0;}
-	public static bool ToBoolean(int v){ return (v == 1 ? true : false);}
+	public static bool ToBoolean(int v){ return v == 1;}
 }

@@ -207,9 +207,8 @@ public class Settings : MonoBehaviour
 	public static void Delete() {
 		Debug.Log("Settings Del.");
 
-		bool IC = isCleared;
 		PlayerPrefs.DeleteAll();
-		SetBool("isCleared", IC);
+		SetBool("isCleared", isCleared);
 	}
 
 
@@ -224,7 +223,7 @@ public class Settings : MonoBehaviour
 
 
 	public static int ToInt(bool v) { return v ? 1 : 0;}
-	public static bool ToBoolean(int v) { return (v == 1 ? true : false);}
+	public static bool ToBoolean(int v) { return v == 1;}
 
 
 }
