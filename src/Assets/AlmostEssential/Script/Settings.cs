@@ -155,8 +155,8 @@ public class Settings : MonoBehaviour
 	public static void InitSub(string key, int v) {
 		data.Add(key, v);
 	}
-	public static void InitSub(string key, int v, int l) {
-		for(int i=0;i<l;i++) data.Add(key+i, v);
+	public static void InitSub(string key, int v, int count) {
+		for(int i=0;i<count;i++) data.Add(key+i, v);
 	}
 
 
