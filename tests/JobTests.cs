@@ -3,7 +3,7 @@ using System.Net;
 using UnityEngine;
 using Xunit;
 
-// One test a job, through the example's room and the player's commands.
+// Each feature of the game, played through the example's room with the player's commands.
 public class JobTests : Game
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules, branches and error paths that the jobs rest on.
+// The locks' rules: wrong codes, wrapping dials, wrong items and wires, and cleared panels.
 public class RuleTests : Game
 {
 	[Fact]
